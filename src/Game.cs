@@ -153,6 +153,7 @@ public class Game : MonoBehaviour
 		
 		GuiTotalScoreBest.text = TotalScore.ToString();
 		GuiLastScoreBest.text = LastScore.ToString();
+		CheckForSound(LastScore);
 	}
 
 	public bool BestResult()

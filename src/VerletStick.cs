@@ -39,8 +39,8 @@ public class VerletStick
 			float tear = 0.97f;
 			Vector2 vec = new Vector2(b2.pos.x - b1.pos.x,b2.pos.y - b1.pos.y);
 			float delta = vec.magnitude;
-			// Coincident balls give delta 0 and a NaN difference that spreads to both positions.
-			float difference = (delta-len)/delta;
+			// Coincident balls give no direction to push along, so that pass leaves them as they are.
+			float difference = delta > 0 ? (delta-len)/delta : 0;
 			
 			b1.pos.x += vec.x * (0.5f * tear * difference);
 			b1.pos.y += vec.y * (0.5f * tear * difference);
