@@ -104,7 +104,7 @@ public static class Program
 				target.SendMessage("OnMouseOver");
 				return true;
 			case "leave":
-				target.SendMessage("OnMouseOut");
+				target.SendMessage("OnMouseExit");
 				return true;
 		}
 		throw new ArgumentException("unknown command " + words[0]);

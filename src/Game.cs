@@ -191,17 +191,17 @@ public class Game : MonoBehaviour
 		// Bottoms tagged "tack" get a clip from the Fat set, all others from the Thin set.
 		if(Bottom.gameObject.tag == "tack")
 		{
-			FlyingYoddle.GetComponent<AudioSource>().clip = FatSource[Random.Range(1,2)];
+			FlyingYoddle.GetComponent<AudioSource>().clip = FatSource[Random.Range(0,FatSource.Length)];
 			FlyingYoddle.GetComponent<AudioSource>().Play();
 		}
 		else
 		{
-			FlyingYoddle.GetComponent<AudioSource>().clip = ThinSource[Random.Range(1,2)];
+			FlyingYoddle.GetComponent<AudioSource>().clip = ThinSource[Random.Range(0,ThinSource.Length)];
 			FlyingYoddle.GetComponent<AudioSource>().Play();
 
 		}
 
-		rigitBodyBottom[0].AddForce(new Vector2(rigitBodyBottom[0].velocity.x * RelicePower.x,rigitBodyBottom[0].velocity.y * (RelicePower.y * 1 / rigitBodyBottom[0].velocity.y)),ForceMode2D.Impulse);
+		rigitBodyBottom[0].AddForce(new Vector2(rigitBodyBottom[0].velocity.x * RelicePower.x,RelicePower.y),ForceMode2D.Impulse);
 		
 	}
 

@@ -18,7 +18,7 @@ public class NavigationBetween : MonoBehaviour
 		playAnimation.SetBool("PlayCliched",true);
 	}
 
-	public void OnMouseOut()
+	public void OnMouseExit()
 	{
 		 playAnimation.SetBool("PlayCliched",false);
 	}

@@ -133,16 +133,20 @@ public class JobTests
 		Run("press Tap");
 		Assert.True(Get<BoxCollider2D>("candy").enabled);
 		Assert.Equal(1f, tack.transform.rotation.w, 4);
-		Assert.Equal("Fat1", yodel.clip.name);
+		Assert.StartsWith("Fat", yodel.clip.name);
 		// The impulse (1 * 2, 5), then the frame's push of 10 * 0.02 and gravity.
 		Assert.Equal(1 + 2 + 0.2f, body.velocity.x, 3);
 		Assert.Equal(-1 + 5 - 9.81f * 0.02f, body.velocity.y, 3);
 
 		Run("hit tack Rock", "press Tap");
 		Assert.False(Game.instance.ObjectRelicedState());
-		Run("frames 99", "press Tap");
+		// At the apex the vertical speed is 0, and the impulse still lifts by the power's y.
+		Run("frames 99");
+		Get<Rigidbody2D>("candy").velocity = new Vector2(1, 0);
+		Run("press Tap");
 		Assert.True(Game.instance.ObjectRelicedState());
-		Assert.Equal("Thin1", yodel.clip.name);
+		Assert.StartsWith("Thin", yodel.clip.name);
+		Assert.Equal(5 - 9.81f * 0.02f, Get<Rigidbody2D>("candy").velocity.y, 3);
 	}
 
 	[Fact]
