@@ -215,12 +215,10 @@ public class Game : MonoBehaviour
 	/// <summary>
 	/// The tags are looked up at call time. An unmatched tag leaves Bottom or Top null.
 	/// </summary>
-	public void SetNewTopBottom(string Bottom_, string Top_)
+	public void SetNewTopBottom(string bottomTag, string topTag)
 	{
-		GameObject target1 =(GameObject)(GameObject.FindGameObjectWithTag(Bottom_));
-		GameObject target2 =(GameObject)(GameObject.FindGameObjectWithTag(Top_));
-		Bottom = target1;
-		Top = target2;
+		Bottom = GameObject.FindGameObjectWithTag(bottomTag);
+		Top = GameObject.FindGameObjectWithTag(topTag);
 
 	}
 
