@@ -7,27 +7,27 @@ public class RocksGenerator : MonoBehaviour {
 	public int max_AmountOfRocksDificultyRange;
 	public GameObject pRefub;
 	public GameObject pBackGround;
-	float j;
-	int k;
+	float nextRockY;
+	int rocksMade;
 	private bool rotateRock;
 
 	// Use this for initialization
 	void Start () 
 	{	
-		j = 0;
+		nextRockY = 0;
 		GameObject[] rocks = GameObject.FindGameObjectsWithTag("Rocks");
 		foreach (GameObject rock in rocks)
 		{	
-			// Half the height times two is the full height. j starts above the stack of rocks
+			// Half the height times two is the full height. nextRockY starts above the stack of rocks
 			// already in the scene.
-			j += rock.GetComponent<SpriteRenderer>().sprite.bounds.size.y / 2 * 2;
+			nextRockY += rock.GetComponent<SpriteRenderer>().sprite.bounds.size.y / 2 * 2;
 				
 		}
 		// Pulls the first generated rock down 1.5 units, closer to the existing stack.
-		j = j - 1.5f;
-		k = 0;
+		nextRockY = nextRockY - 1.5f;
+		rocksMade = 0;
 		rotateRock = false;
-		// Three stages continue from the same j, each with smaller rocks higher up.
+		// Three stages continue from the same nextRockY, each with smaller rocks higher up.
 		GenerateGameRocksForStage(1);
 		GenerateGameRocksForStage(0.8f);
 		GenerateGameRocksForStage(0.7f);
@@ -41,7 +41,6 @@ public class RocksGenerator : MonoBehaviour {
 		// The integer max is exclusive, so this gives min to max-1 rocks.
 		int amount = Random.Range(min_AmountOfRocksDificultyRange,max_AmountOfRocksDificultyRange);//Amount of rocks
 		List<Vector2> myListOfVectors = new List<Vector2>();
-		float myFloat = 0;
 		pRefub.transform.localScale = new Vector2(scale,scale);//scale of rock
 		for(int i = 0; i < amount; i++ )
 		{
@@ -50,14 +49,13 @@ public class RocksGenerator : MonoBehaviour {
 			float screenPosX1 = (pBackGround.transform.position.x -(pBackGround.GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2)) + 1.3f * ((pRefub.GetComponent<SpriteRenderer>().sprite.bounds.size.x));//min position
 			float screenPosX2 = (pBackGround.transform.position.x +(pBackGround.GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2)) - 1.3f * ((pRefub.GetComponent<SpriteRenderer>().sprite.bounds.size.x) * 2);//max position
 
-			myFloat = Random.Range(screenPosX1,screenPosX2);
-			myListOfVectors.Add(new Vector2(myFloat,j));
+			myListOfVectors.Add(new Vector2(Random.Range(screenPosX1,screenPosX2),nextRockY));
 
 			
 			// The gap scales with the stage, e.g. height 2 at scale 0.8 steps 2.72 units.
-			j += pRefub.GetComponent<SpriteRenderer>().sprite.bounds.size.y * scale * 1.7f;//How to idstant rocks
+			nextRockY += pRefub.GetComponent<SpriteRenderer>().sprite.bounds.size.y * scale * 1.7f;//How to idstant rocks
 
-			k++;
+			rocksMade++;
 		}
 		
 		foreach(Vector2 vector in myListOfVectors)
