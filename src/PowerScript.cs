@@ -8,7 +8,7 @@ public class PowerScript : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 	public Button myButton;
 	Sprite[] sprites;
 	private int power;
-	private int textToShowOnProgress;
+	private int spriteIndex;
 	private ColorBlock colorblock;
 
 	// Use this for initialization
@@ -32,12 +32,12 @@ public class PowerScript : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 			
 			// Ten ticks per sprite, e.g. power 250 shows sprite 25. Indexes past the last sprite
 			// keep the previous one.
-			textToShowOnProgress = power / 10;
+			spriteIndex = power / 10;
 
 			if(power < 1100)
 			{
-				if(textToShowOnProgress < sprites.Length)
-					myButton.image.overrideSprite = sprites[textToShowOnProgress];
+				if(spriteIndex < sprites.Length)
+					myButton.image.overrideSprite = sprites[spriteIndex];
 
 				myButton.GetComponentInChildren<Text>().text = string.Empty;
 			}
