@@ -11,7 +11,7 @@ public class ReciseResolution : MonoBehaviour {
         // determine the game window's current aspect ratio
 
         targetaspect= x / y;
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
        
 
         // Below 1 means the window is narrower than the target: 4:3 against 16:9 gives 0.75.

@@ -56,7 +56,7 @@ public class VerletMain : MonoBehaviour
 			// The x radius of 140 and y radius of 60 make an ellipse, wider than the 128-unit
 			// square, that the first constraint pass clamps back inside.
 			Vector2 start = new Vector2(hub.pos.x + (Mathf.Cos(start_angle) * 140), hub.pos.y + (Mathf.Sin(start_angle) * 60));
-			balls[i] = new VerletBall(start, gravity, 4f, 2f, timeStep);
+			balls[i] = new VerletBall(start, gravity, ballBounce, 2f, timeStep);
 			start_angle += (range/particles);
 		}
 		
@@ -125,7 +125,7 @@ public class VerletMain : MonoBehaviour
 			}
 		}
 		// sticksLength is computed but not read.
-		sticksLength = (int) sticks.Length/2;
+		sticksLength = sticks.Length/2;
 		lineRenderer.SetPosition(9, new Vector3(balls[9].pos.x, balls[9].pos.y, 0f));
 		for(int i=0;i<particles;i++) {
 			lineRenderer.SetPosition(i, new Vector3(balls[i].pos.x, balls[i].pos.y, 0f));
